@@ -157,7 +157,6 @@ namespace Peldalio
             if (!this.StartUpFinished)
             {
                 this.tmrStartup.Enabled = false;
-                this.tmrStartup.Interval = 0;
                 Preview();
                 this.StartUpFinished = true;
             }

@@ -366,7 +366,6 @@ void InitializeListView()
             if (StartUpFinished == false)
             {
                 tmrStartup.Enabled = false;
-                tmrStartup.Interval = 0;
 
                 SearchForDuplicates();
                 StartUpFinished = true;
