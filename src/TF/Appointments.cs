@@ -115,6 +115,7 @@ namespace Peldalio.TF
                 // as an int.
                 cachedAppointment.ItemID = System.Convert.ToInt32(item.ItemId.ToString());
                 cachedAppointment.AllDayEvent = item.AllDayEvent;
+                cachedAppointment.IsRecurring = item.IsRecurring;
                 cachedAppointment.Body = item.Body;
                 cachedAppointment.Categories = item.Categories;
                 cachedAppointment.End = item.End;

@@ -56,11 +56,11 @@ namespace Peldalio.TF
 
         /// <summary>
         /// The private file sits beside the executable, in the folder taken from the assembly
-        /// CodeBase.
+        /// CodeBase, a file:// address.
         /// </summary>
         public static void DetermineFilenames()
         {
-            string directoryname = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string directoryname = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             Filename_global = directoryname + "\\Configuration.xml";
             UserConfigFileName = directoryname + "\\ConfigurationPrivate.xml";
         }

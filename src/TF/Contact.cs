@@ -390,7 +390,7 @@ namespace Peldalio.TF
                     {
                         NewFileAs = NewFileAs.Substring(1, NewFileAs.Length - 1);
                     }
-                    if (NewFileAs.Substring(NewFileAs.Length - 1, 1) == ",")
+                    if (NewFileAs.Length > 0 && NewFileAs.Substring(NewFileAs.Length - 1, 1) == ",")
                     {
                         NewFileAs = NewFileAs.Substring(0, NewFileAs.Length - 1);
                     }
@@ -424,7 +424,7 @@ namespace Peldalio.TF
                     {
                         NewFileAs = NewFileAs.Substring(1, NewFileAs.Length - 1);
                     }
-                    if (NewFileAs.Substring(NewFileAs.Length - 1, 1) == ",")
+                    if (NewFileAs.Length > 0 && NewFileAs.Substring(NewFileAs.Length - 1, 1) == ",")
                     {
                         NewFileAs = NewFileAs.Substring(0, NewFileAs.Length - 1);
                     }

@@ -2,6 +2,7 @@ using System;
 using Peldalio.Modules;
 using Peldalio.Modules.Skin;
 using Peldalio.Modules.Core;
+using Convert = System.Convert;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;

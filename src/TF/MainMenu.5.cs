@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
-using NumericInput;
 using Peldalio.Modules.Core;
 using Peldalio.Modules.Help;
 using Peldalio.Modules.Skin;

@@ -18,7 +18,7 @@ namespace Peldalio.TF
 
         private System.ComponentModel.IContainer components;
 
-        private MainMenu mainMenu1;
+        private System.Windows.Forms.MainMenu mainMenu1;
         private MenuItem menuItem1;
         private PictureBox pictureBox1;
         private LinkLabel lnkPeldalioSeries;

@@ -153,7 +153,7 @@ namespace Peldalio.TF
         private void SetFocus()
         {
             // The on-screen keyboard is raised only when the cached setting allows it.
-            if (Peldalio.Modules.Core.Cache.AutoHandleSIP == true)
+            if (Cache.AutoHandleSIP == true)
             {
                 Keyboard.SIP_show(false);
             }
