@@ -100,6 +100,11 @@ namespace Peldalio.TF
                         // clicking them does nothing.
                         case "":
                             break;
+                        // An appointment row opens the menu where its keep choice is made.
+                        default:
+                            _selectedAppointment = _myAppointments.GetFromDuplicatesCache(Convert.ToInt32(button.ID));
+                            AppointmentsDuplicatePreviewSelectedMenu_show("");
+                            break;
                     }
                     break;
             }

@@ -49,8 +49,8 @@ namespace Peldalio.TF
         }
 
         /// <summary>
-        /// Buttons the user can choose in the list (contacts, headers, blank lines) fall through to
-        /// default. Keep/delete choices are made in ContactsDuplicatePreviewSelectedMenu instead.
+        /// A contact row opens ContactsDuplicatePreviewSelectedMenu, where the keep/delete choices
+        /// are made.
         /// </summary>
         private void ContactDuplicatesPreviewMenu_click(int ButtonID)
         {
@@ -70,7 +70,8 @@ namespace Peldalio.TF
                     ContactDuplicatesMenu_show();
                     break;
                 default:
-                    //contact-buttons and blanklines need no action here
+                    _selectedContact = _myContacts.GetFromDuplicatesCache(Convert.ToInt32(_buttons.Find_byIndex(ButtonID).ID));
+                    ContactsDuplicatePreviewSelectedMenu_show("");
                     break;
             }
         }

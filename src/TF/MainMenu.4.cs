@@ -177,6 +177,8 @@ namespace Peldalio.TF
 
 				default:
 					ButtonInfo b = _buttons.Find_byIndex(ButtonID);
+					_selectedTask = _myTasks.GetFromDuplicatesCache(Convert.ToInt32(b.ID));
+					tsk_DuplicatesPreviewSelectedMenu_show("");
 					break;
 			}
 		}

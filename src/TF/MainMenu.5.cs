@@ -52,7 +52,7 @@ namespace Peldalio.TF
                             break;
                         case "PeldalioSeriesWebsiteMenu":
                             GUI.UpdateStatusLabel(LabelHeading, "Opening...", true);
-                            Process.Start("http://www.appmaker.example", "");
+                            Peldalio.Modules.Core.Version.OpenAddress("http://www.appmaker.example");
                             GUI.UpdateStatusLabel(LabelHeading, "", false);
                             break;
                         case "newVersion":
@@ -437,6 +437,17 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_exactMatches");
                     break;
+                default:
+                    switch (_buttons.Find_byIndex(ButtonID).ID)
+                    {
+                        case "optExactDupsTrue":
+                            Cache.AutoDeleteExactDuplicates = true;
+                            break;
+                        case "optExactDupsFalse":
+                            Cache.AutoDeleteExactDuplicates = false;
+                            break;
+                    }
+                    break;
             }
         }
 
@@ -477,6 +488,9 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_ccSeperator");
                     break;
+                default:
+                    Contact.SeperatorBetweenCountrycodeAndNumber = _buttons.Find_byIndex(ButtonID).ID == "optCountrySeperator_space";
+                    break;
             }
         }
 
@@ -516,6 +530,15 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_ccWashing");
                     break;
+                default:
+                    Phonenumber.WashPhonenumbers = _buttons.Find_byIndex(ButtonID).ID == "optWashing_on";
+                    // Only digits: the format becomes 00xxx and the separator is turned off.
+                    if (Phonenumber.WashPhonenumbers)
+                    {
+                        Cache.Countrycodefixtype = Country.CountrycodefixType.zerozero;
+                        Contact.SeperatorBetweenCountrycodeAndNumber = false;
+                    }
+                    break;
             }
         }
         public void PreferencesMenu_scrollbars_show(string SelectedButton)
@@ -553,6 +576,9 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.SoftKeySB_1:
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_scrollbars");
+                    break;
+                default:
+                    Cache.ShowScrollbars = _buttons.Find_byIndex(ButtonID).ID == "optScrlBarsAuto";
                     break;
             }
         }
@@ -592,6 +618,9 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_softwarekeyboard");
                     break;
+                default:
+                    Cache.AutoHandleSIP = _buttons.Find_byIndex(ButtonID).ID == "optAutoSipAuto";
+                    break;
             }
         }
         public void PreferencesMenu_dontCachePictures_show(string SelectedButton)
@@ -612,7 +641,7 @@ namespace Peldalio.TF
             else
             {
                 b.Add(new ButtonInfo("optPictureCaching_on", "On", "", "", "", SelectorType.option, false, 0));
-                b.Add(new ButtonInfo("optExactDupsFaoptPictureCaching_offlse", "Off", "", "", "", SelectorType.option, true, 0));
+                b.Add(new ButtonInfo("optPictureCaching_off", "Off", "", "", "", SelectorType.option, true, 0));
             }
             Show("PreferencesMenu_dontCachePictures", "Preferences: Picture caching", b, "Back", "Main menu", SelectedButton, _iconSize, _iconSize);
         }
@@ -630,6 +659,9 @@ namespace Peldalio.TF
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.SoftKeySB_1:
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
                     PreferencesMenu_show("PreferencesMenu_dontCachePictures");
+                    break;
+                default:
+                    Contacts.CachePictures = _buttons.Find_byIndex(ButtonID).ID == "optPictureCaching_on";
                     break;
             }
         }
@@ -663,13 +695,20 @@ namespace Peldalio.TF
         }
         private void Preferences_VersioncheckingMenu_click(int ButtonID)
         {
-            // Only SoftKeySB_1 is handled here; other buttons do nothing on this page.
+            // SoftKeySB_1 goes back; an option row sets the interval.
             switch (ButtonID)
             {
                 case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.SoftKeySB_1:
                     PreferencesMenu_show("Preferences_VersioncheckingMenu");
                     break;
+                case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.SoftKeySB_2:
+                case (int)SkinningSettingsMenu.ButtonsWithin.Buttons.CornerSB_1:
+                    break;
                 default:
+                    if (_buttons.Find_byIndex(ButtonID).ID == "Daily")
+                        Peldalio.Modules.Version.Cache.AutoCheckIntervall = VersionCheckingType.ManualyAndDailyAutomatic;
+                    else
+                        Peldalio.Modules.Version.Cache.AutoCheckIntervall = VersionCheckingType.ManualyOnly;
                     break;
             }
         }

@@ -67,7 +67,17 @@ namespace Peldalio.Modules.Core
     {
         public static void GotoPeldalioSeries()
         {
-            Process.Start("http://www.mobilesuite.example");
+            OpenAddress("http://www.mobilesuite.example");
+        }
+
+        /// <summary>Hands a web address to the desktop's opener: xdg-open on Unix, where Mono's
+        /// shell execute of an address fails.</summary>
+        public static void OpenAddress(string Address)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", Address);
+            else
+                Process.Start(Address);
         }
     }
 }
