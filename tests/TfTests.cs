@@ -21,6 +21,12 @@ namespace Peldalio.Tests
             Store.Write(storeItems);
             TF.Cache.DetermineFilenames();
             File.Delete(TF.Cache.UserConfigFileName);
+            return Restart();
+        }
+
+        /// <summary>Starts again with the settings at their defaults, so the settings file decides.</summary>
+        public static MainMenu Restart()
+        {
             TF.Cache.AutoDeleteExactDuplicates = true;
             TF.Cache.ShowScrollbars = false;
             TF.Cache.AutoHandleSIP = true;
@@ -63,6 +69,7 @@ namespace Peldalio.Tests
         {
             int index = Rows(menu).List.FindIndex(b => b.ID == id);
             Assert.True(index >= 0, "no row " + id + " in " + Menu(menu));
+            Ui.Call(Ui.Get(menu, "_list"), "Select", index);
             Ui.Call(menu, "RowClicked", index);
         }
 
