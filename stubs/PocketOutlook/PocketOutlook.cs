@@ -129,9 +129,14 @@ namespace Microsoft.WindowsMobile.PocketOutlook
             {
                 TextBox fields = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical };
                 fields.Text = string.Join(Environment.NewLine, _element.Attributes().Select(a => a.Name.LocalName + ": " + a.Value).ToArray());
+                Button ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
                 card.Text = _element.Name.LocalName;
                 card.ClientSize = new Size(240, 266);
                 card.Controls.Add(fields);
+                card.Controls.Add(ok);
+                card.AcceptButton = ok;
+                card.CancelButton = ok;
+                card.Shown += delegate { ok.Focus(); };
                 return card.ShowDialog();
             }
         }

@@ -192,7 +192,7 @@ namespace Resco.Controls.AdvancedList
                         Rectangle bounds = new Rectangle(cell.Bounds.X, top + cell.Bounds.Y, cellWidth, cell.Bounds.Height);
                         string text = string.IsNullOrEmpty(cell.FormatString) ? data[c] : string.Format(cell.FormatString, data[c]);
                         Color fore = !cell.ForeColor.IsEmpty ? cell.ForeColor : !template.ForeColor.IsEmpty ? template.ForeColor : ForeColor;
-                        TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix
+                        TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.NoClipping
                             | (cell.Alignment == Alignment.MiddleRight ? TextFormatFlags.Right | TextFormatFlags.VerticalCenter : TextFormatFlags.Left);
                         TextRenderer.DrawText(e.Graphics, text, cell.TextFont ?? Font, bounds, fore, flags);
                     }
