@@ -92,7 +92,7 @@ namespace Peldalio.Modules.Skin
             SuspendLayout();
             Font = new Font("Tahoma", 9F);
             ClientSize = new Size(240, 294);
-            LabelHeading = new Label { Dock = DockStyle.Top, Height = 26, Font = new Font("Tahoma", 13F), TextAlign = ContentAlignment.MiddleCenter };
+            LabelHeading = new Label { Dock = DockStyle.Top, Height = 26, Font = new Font("Tahoma", 11F), TextAlign = ContentAlignment.MiddleCenter, AutoEllipsis = true };
             _list.Dock = DockStyle.Fill;
             _list.RowClicked += RowClicked;
             _progressText.Dock = DockStyle.Top;
