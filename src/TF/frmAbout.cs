@@ -156,32 +156,32 @@ namespace Peldalio.TF
         }
 
         /// <summary>
-        /// Keeps the picture square and centred. At the designer size of 240 by 294, MaxSize is 274
-        /// - 20 = 254, so the picture becomes 240 by 240 at top 294/2 - 120 = 27.
+        /// Keeps the picture square and centred in the client area. At the designer size of 240 by
+        /// 294, MaxSize is 274 - 20 = 254, so the picture becomes 240 by 240 at top 294/2 - 120 = 27.
         /// </summary>
         private void ResizeForm()
         {
             int MaxSize = lnkPeldalioSeries.Top - lblVersionInfo.Height;
 
             // In landscape, the square is sized from the height left after both labels.
-            if ((this.Width > this.Height) || (this.Width == MaxSize))
+            if ((this.ClientSize.Width > this.ClientSize.Height) || (this.ClientSize.Width == MaxSize))
             {
-                pictureBox1.Height = this.Height - lblVersionInfo.Height - lnkPeldalioSeries.Height;
+                pictureBox1.Height = this.ClientSize.Height - lblVersionInfo.Height - lnkPeldalioSeries.Height;
                 pictureBox1.Width = pictureBox1.Height;
-                pictureBox1.Left = this.Width / 2 - pictureBox1.Width / 2;
-                pictureBox1.Top = this.Height / 2 - pictureBox1.Height / 2;
+                pictureBox1.Left = this.ClientSize.Width / 2 - pictureBox1.Width / 2;
+                pictureBox1.Top = this.ClientSize.Height / 2 - pictureBox1.Height / 2;
             }
             else
             {
                 // Clamped to MaxSize so the square fits above the link.
-                if (this.Width > MaxSize)
+                if (this.ClientSize.Width > MaxSize)
                     pictureBox1.Width = MaxSize;
                 else
-                    pictureBox1.Width = this.Width;
+                    pictureBox1.Width = this.ClientSize.Width;
 
                 pictureBox1.Height = pictureBox1.Width;
-                pictureBox1.Left = this.Width / 2 - pictureBox1.Width / 2;
-                pictureBox1.Top = this.Height / 2 - pictureBox1.Height / 2;
+                pictureBox1.Left = this.ClientSize.Width / 2 - pictureBox1.Width / 2;
+                pictureBox1.Top = this.ClientSize.Height / 2 - pictureBox1.Height / 2;
             }
         }
         #endregion
