@@ -166,6 +166,7 @@ namespace Peldalio.Modules.Skin
             ApplySkin();
             Show();
             Activate();
+            _list.Focus();
             if (RefreshNow)
                 Refresh();
         }
