@@ -438,15 +438,7 @@ namespace Peldalio.TF
                     PreferencesMenu_show("PreferencesMenu_exactMatches");
                     break;
                 default:
-                    switch (_buttons.Find_byIndex(ButtonID).ID)
-                    {
-                        case "optExactDupsTrue":
-                            Cache.AutoDeleteExactDuplicates = true;
-                            break;
-                        case "optExactDupsFalse":
-                            Cache.AutoDeleteExactDuplicates = false;
-                            break;
-                    }
+                    Cache.AutoDeleteExactDuplicates = _buttons.Find_byIndex(ButtonID).ID == "optExactDupsTrue";
                     break;
             }
         }

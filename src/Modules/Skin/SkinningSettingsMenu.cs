@@ -77,8 +77,6 @@ namespace Peldalio.Modules.Skin
         private readonly MenuItem _softKey1 = new MenuItem();
         private readonly MenuItem _softKey2 = new MenuItem();
 
-        private string _softKey1Text = "";
-        private string _softKey2Text = "";
         private string _beforeSkinMenuID;
         private string _beforeSkinHeading;
         private Buttons _beforeSkinButtons;
@@ -153,8 +151,6 @@ namespace Peldalio.Modules.Skin
             _buttons = Buttons;
             LabelHeading.Text = Heading;
             LabelHeading.Visible = true;
-            _softKey1Text = SoftKey1;
-            _softKey2Text = SoftKey2;
             _softKey1.Text = SoftKey1;
             _softKey1.Visible = SoftKey1 != "";
             _softKey2.Text = SoftKey2;
@@ -311,8 +307,8 @@ namespace Peldalio.Modules.Skin
                 _beforeSkinMenuID = _menuID;
                 _beforeSkinHeading = LabelHeading.Text;
                 _beforeSkinButtons = _buttons;
-                _beforeSkinSoftKey1 = _softKey1Text;
-                _beforeSkinSoftKey2 = _softKey2Text;
+                _beforeSkinSoftKey1 = _softKey1.Text;
+                _beforeSkinSoftKey2 = _softKey2.Text;
                 _beforeSkinSelected = _list.SelectedIndex >= 0 ? _buttons.List[_list.SelectedIndex].ID : "";
                 _skinMenuLanguage = Language;
             }
