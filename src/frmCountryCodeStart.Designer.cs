@@ -57,6 +57,7 @@ namespace Peldalio
             // cmbMain
             // 
             this.cmbMain.Dock = System.Windows.Forms.DockStyle.Top;
+            this.cmbMain.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbMain.Font = new System.Drawing.Font("Segoe Condensed", 8F, System.Drawing.FontStyle.Regular);
             this.cmbMain.Location = new System.Drawing.Point(0, 62);
             this.cmbMain.Name = "cmbMain";

@@ -53,7 +53,6 @@ void InitializeListView()
                 Core.GUI.UpdateStatusLabel(lblStatus, "", false);
                 MessageBox.Show("No duplicates was found!");
                 frmDuplicatesStart myForm = new frmDuplicatesStart();
-                myForm.Owner = this;
                 myForm.Show();
                 myForm.Activate();
                 this.Close();
@@ -336,7 +335,6 @@ void InitializeListView()
         private void BackToDuplicateStart()
         {
             frmDuplicatesStart myForm = new frmDuplicatesStart();
-            myForm.Owner = this;
             myForm.Show();
             myForm.Activate();
             this.Close();

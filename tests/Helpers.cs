@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -117,6 +118,20 @@ namespace Peldalio.Tests
         public static T Open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+        }
+
+        [DllImport("libX11")]
+        private static extern int XGetWindowAttributes(IntPtr display, IntPtr window, byte[] attributes);
+
+        /// <summary>Whether the form's window can be seen on the X display; Mono's Visible flag doesn't follow it.</summary>
+        public static bool OnScreen(Form form)
+        {
+            Assembly forms = typeof(Form).Assembly;
+            IntPtr display = (IntPtr)forms.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            object hwnd = forms.GetType("System.Windows.Forms.Hwnd").GetMethod("ObjectFromHandle").Invoke(null, new object[] { form.Handle });
+            byte[] attributes = new byte[136];
+            // map_state is at byte 92 of XWindowAttributes on 64-bit; 2 is IsViewable.
+            return XGetWindowAttributes(display, (IntPtr)hwnd.GetType().GetProperty("WholeWindow").GetValue(hwnd), attributes) != 0 && attributes[92] == 2;
         }
 
         public static void CloseAll()

@@ -65,7 +65,7 @@ namespace Peldalio.Tests
         }
 
         [Fact]
-        public void Duplicates_NoneFound_SaysSoAndShowsTheStartScreen()
+        public void Duplicates_NoneFoundOrBack_ShowsTheStartScreenAgain()
         {
             Forms.CloseAll();
             Store.Write(C(1, "Ann", "Lee", "911") + C(2, "Bob", "Berg", "922"));
@@ -74,8 +74,21 @@ namespace Peldalio.Tests
             {
                 frmDuplicatesShow form = Ui.Started(new frmDuplicatesShow());
                 Assert.Equal(new[] { "No duplicates was found!" }, boxes.Texts);
-                Assert.NotNull(Forms.Open<frmDuplicatesStart>());
+                AssertStartScreenStaysOpen();
+
+                Store.Write(C(1, "Ann", "Lee", "911") + C(2, "Ann", "Lee", "922"));
+                Ui.Click(Ui.Started(new frmDuplicatesShow()), "menuItem1");
+                AssertStartScreenStaysOpen();
             }
+        }
+
+        private static void AssertStartScreenStaysOpen()
+        {
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            frmDuplicatesStart start = Forms.Open<frmDuplicatesStart>();
+            Assert.True(start != null && !start.IsDisposed && Forms.OnScreen(start));
+            start.Dispose();
         }
 
         [Theory]

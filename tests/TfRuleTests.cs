@@ -141,6 +141,19 @@ namespace Peldalio.Tests
         }
 
         [Fact]
+        public void TaskDuplicates_AfterTheExactPass_EachGroupKeepsOneItem()
+        {
+            Tf.Start(Tf.T(25, "Pay rent", "Body='bank transfer'") + Tf.T(26, "Pay rent", "Body='cash'") + Tf.T(27, "Pay rent", "Body='cash'"));
+            Tasks tasks = new Tasks();
+            tasks.FillFromOutlook();
+            tasks.MarkDuplicates(true);
+            tasks.DeleteDuplicates(true);
+            tasks.MarkDuplicates(false);
+            Assert.Equal(new[] { 25, 26 }, tasks.DuplicatesCache.Select(t => t.ItemID));
+            Assert.Equal(new[] { 25 }, tasks.DuplicatesCache.Where(t => t.InstanceToKeep).Select(t => t.ItemID));
+        }
+
+        [Fact]
         public void Settings_WrittenThenRead_AndABadSeparatorValueIsSkipped()
         {
             Tf.Start("");

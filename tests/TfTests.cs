@@ -146,6 +146,14 @@ namespace Peldalio.Tests
             Tf.Press(menu, -20);
             Assert.Equal(new[] { 1, 4 }, Store.Ids("Appointment"));
             Assert.Equal("MessageBox", Tf.Menu(menu));
+
+            Store.Write(Tf.A(1, "Meeting", Meeting, MeetingEnd) + Tf.A(2, "Meeting", Meeting, MeetingEnd));
+            TF.Cache.AutoDeleteExactDuplicates = false;
+            Tf.Press(menu, -10);
+            Tf.Click(menu, "AppDuplicatesMenu");
+            Tf.Click(menu, "AppDuplicatesPreviewMenu");
+            Assert.Equal(new[] { "1", "2" }, Tf.Ids(menu));
+            Assert.DoesNotContain(Tf.Texts(menu), t => t.Contains("EXACT"));
         }
 
         [Fact]

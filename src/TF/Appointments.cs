@@ -214,6 +214,7 @@ namespace Peldalio.TF
             foreach (Appointment _Appointment in this.AppointmentCache)
             {
                 _Appointment.DuplicateID = -1;
+                _Appointment.InstanceToKeep = false;
             }
 
             
@@ -247,8 +248,8 @@ namespace Peldalio.TF
                                     // The outer item joins the group only when at least one match
                                     // exists, so unique items stay at -1.
                                     _Appointment_outer.DuplicateID = _groupNumber;
-                                    // The earliest member is marked to keep; inner members leave
-                                    // InstanceToKeep unchanged from its prior value.
+                                    // The earliest member is marked to keep; inner members stay
+                                    // unmarked from the reset.
                                     _Appointment_outer.InstanceToKeep = true;
                                 }
                             }

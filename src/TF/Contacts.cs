@@ -333,8 +333,8 @@ namespace Peldalio.TF
             foreach (Contact C in ContactCache)
             {
                 // The reset lets a new search with a different check type start from nothing.
-                // InstanceToKeep is not reset, so it stays true from any earlier run.
                 C.DuplicateID = -1;
+                C.InstanceToKeep = false;
             }
 
             //Next loop through contacts and find duplicates

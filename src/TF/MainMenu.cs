@@ -387,6 +387,7 @@ namespace Peldalio.TF
                             // caches from an earlier run never carry over.
                             _myAppointments = new Appointments();
                             _myAppointments.FillFromOutlook();
+                            _exactMatchesDeleted = 0;
                             if (Cache.AutoDeleteExactDuplicates)
                             {
                                 _myAppointments.MarkDuplicates(true);
@@ -401,9 +402,6 @@ namespace Peldalio.TF
                             {
                                 MotherForm.fMainMenu.ProgressBar_hide();
 
-                                // The count is kept in a field and set only when auto-delete is
-                                // on. It is never reset here, so a count from an earlier search
-                                // can show up again when auto-delete was later turned off.
                                 if (_exactMatchesDeleted > 0)
                                     Messagebox_show("AppDuplicatesMenu", "No duplicates found", "No \"possible duplicate\" appointments was found.", "But " + _exactMatchesDeleted + " EXACT duplicate(s) was found and deleted!",
                                                     "");

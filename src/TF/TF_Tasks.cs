@@ -167,6 +167,7 @@ namespace Peldalio.TF
             foreach (Task T in _taskCache)
             {
                 T.DuplicateID = -1;
+                T.InstanceToKeep = false;
             }
 
             int intCounter = 0;
