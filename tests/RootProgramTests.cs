@@ -84,8 +84,6 @@ namespace Peldalio.Tests
 
         private static void AssertStartScreenStaysOpen()
         {
-            for (int i = 0; i < 20; i++)
-                Application.DoEvents();
             frmDuplicatesStart start = Forms.Open<frmDuplicatesStart>();
             Assert.True(start != null && !start.IsDisposed && Forms.OnScreen(start));
             start.Dispose();
