@@ -109,11 +109,12 @@ namespace Peldalio
             ol.Dispose();
         }
         /// <summary>
-        /// Adds contacts grouped by DuplicateID in ascending order. It appends to the existing list
-        /// without clearing it, so calling it twice adds the contacts again.
+        /// Lists contacts grouped by DuplicateID in ascending order. The list is cleared first, so
+        /// calling it twice does not add the contacts again.
         /// </summary>
         public void FillDuplicates()
         {
+            this._duplicateContactsCache.Clear();
             int CurrentDuplicateID = 0;
             foreach(Contact c in ContactCache)
             {

@@ -16,9 +16,10 @@ namespace Peldalio.Tests
     /// delete, the per-item keep menus, the preference options, skins and the daily version check.</summary>
     public class TfFlowTests
     {
+        private const string Picture = "iVBORw0KGgoAAAANSUhEUgAAAAIAAAACAQMAAABIeJ9nAAAAA1BMVEX/AAAZ4gk3AAAADElEQVQI12NgYGAAAAAEAAEnNCcKAAAAAElFTkSuQmCC";
         private const string Contacts =
-            "<Contact ItemId='1' FileAs='Lee, Ann' FirstName='Ann' LastName='Lee' MobileTelephoneNumber='111' />" +
-            "<Contact ItemId='2' FileAs='Lee, Ann' FirstName='Ann' LastName='Lee' MobileTelephoneNumber='111' />" +
+            "<Contact ItemId='1' FileAs='Lee, Ann' FirstName='Ann' LastName='Lee' MobileTelephoneNumber='111' Picture='" + Picture + "' />" +
+            "<Contact ItemId='2' FileAs='Lee, Ann' FirstName='Ann' LastName='Lee' MobileTelephoneNumber='111' Picture='" + Picture + "' />" +
             "<Contact ItemId='3' FileAs='ann lee' FirstName='ann' LastName='lee' MobileTelephoneNumber='222' />" +
             "<Contact ItemId='4' FileAs='Berg, Bob' FirstName='Bob' LastName='Berg' MobileTelephoneNumber='222' CompanyName='Acme' />" +
             "<Contact ItemId='5' FileAs='ANN LEE' FirstName='ANN' LastName='LEE' MobileTelephoneNumber='111' Body='met at Acme' />";
@@ -209,7 +210,7 @@ namespace Peldalio.Tests
 
             MainMenu menu = Tf.Restart();
             Assert.Equal("newVersion", Tf.Ids(menu)[0]);
-            Assert.Equal(DateTime.Today, Convert.ToDateTime(XDocument.Load(TF.Cache.UserConfigFileName).Root.Element("vChk").Attribute("l").Value));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(XDocument.Load(TF.Cache.UserConfigFileName).Root.Element("vChk").Attribute("l").Value).Date);
             Tf.Click(menu, "newVersion");
             Peldalio.Modules.Version.frmMainmenu log = Forms.Open<Peldalio.Modules.Version.frmMainmenu>();
             Assert.Contains("Skins", Tf.Texts(log));

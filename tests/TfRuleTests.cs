@@ -95,9 +95,11 @@ namespace Peldalio.Tests
             contacts.ContactCache.AddRange(new[]
             {
                 Con(1, "Lee, Ann", "Ann", "Lee", "111"), Con(2, "Lee, Ann", "Ann", "Lee", "111"), Con(3, "ann lee", "ann", "lee", "222"),
-                Con(4, "Berg, Bob", "Bob", "Berg", "222"), Con(5, "ANN LEE", "ANN", "LEE", "111", "note")
+                Con(4, "Berg, Bob", "Bob", "Berg", "222"), Con(5, "ANN LEE", "ANN", "LEE", "111", "note"),
+                Con(6, "Dahl, Carl", "Carl", "Dahl", ""), Con(7, "Eng, Eva", "Eva", "Eng", "")
             });
             TF.Settings.Duplicate.TypeOfCheck = type;
+            contacts.MarkDuplicates();
             contacts.MarkDuplicates();
             Assert.Equal(expected, contacts.DuplicatesCache.Select(c => c.ItemId));
             Assert.All(contacts.DuplicatesCache.GroupBy(c => c.DuplicateID), g => Assert.True(g.First().InstanceToKeep));
@@ -119,6 +121,7 @@ namespace Peldalio.Tests
                 new Appointment { ItemID = 4, Subject = "Meeting", Start = start, End = start.AddHours(2), Body = "", Categories = "", Location = "A" }
             });
             appointments.MarkDuplicates(exact);
+            appointments.MarkDuplicates(exact);
             Assert.Equal(expected, appointments.DuplicatesCache.Select(a => a.ItemID));
         }
 
@@ -136,6 +139,7 @@ namespace Peldalio.Tests
                 new Task { ItemID = 3, Subject = "Buy milk", Body = "2 litres", Categories = "" },
                 new Task { ItemID = 4, Subject = "Buy milk", Body = "", Categories = "", DueDate = new DateTime(2026, 12, 20) }
             });
+            tasks.MarkDuplicates(exact);
             tasks.MarkDuplicates(exact);
             Assert.Equal(expected, tasks.DuplicatesCache.Select(t => t.ItemID));
         }

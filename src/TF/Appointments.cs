@@ -149,11 +149,12 @@ namespace Peldalio.TF
         }
 
         /// <summary>
-        /// Appends grouped appointments ordered by group number, so members of each group sit next
-        /// to each other. The list is not cleared first.
+        /// Lists grouped appointments ordered by group number, so members of each group sit next
+        /// to each other. The list is cleared first, so a new search does not list items twice.
         /// </summary>
         public void FillDuplicates()
         {
+            this._duplicateAppointmentsCache.Clear();
             int _maxduplicateid = 0;
 
             foreach (Appointment _Appointment in this.AppointmentCache)

@@ -181,7 +181,7 @@ namespace Peldalio.TF
                     }
                     if (strResults.Attribute("l").Value != null)
                     {
-                        Peldalio.Modules.Version.Cache.LastChecked = Convert.ToDateTime(strResults.Attribute("l").Value);
+                        Peldalio.Modules.Version.Cache.LastChecked = Convert.ToDateTime(strResults.Attribute("l").Value, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 catch { }
@@ -201,7 +201,7 @@ namespace Peldalio.TF
                     new XDeclaration("1.0", "utf-8", "yes"),
                     new XComment("Personal configfile GarleTo"),
                     new XElement("config", new XAttribute("version", "1.0"),
-                        new XElement("vChk", new XAttribute("t", Peldalio.Modules.Version.Cache.AutoCheckIntervall.ToString()), new XAttribute("l", Peldalio.Modules.Version.Cache.LastChecked.ToLongDateString())),
+                        new XElement("vChk", new XAttribute("t", Peldalio.Modules.Version.Cache.AutoCheckIntervall.ToString()), new XAttribute("l", Peldalio.Modules.Version.Cache.LastChecked.ToString("s", System.Globalization.CultureInfo.InvariantCulture))),
                         new XElement("AutoDelExctDpl", AutoDeleteExactDuplicates.ToString()),
                         new XElement("AutoSip", AutoHandleSIP.ToString()),
                         new XElement("CcSpr", Contact.SeperatorBetweenCountrycodeAndNumber.ToString()),

@@ -241,6 +241,7 @@ namespace Peldalio.TF
         /// </summary> 
         public void FillDuplicates()
         {
+            _duplicateContactsCache.Clear();
             // Ids start at 1, and -1 marks no duplicate, so contacts that are not duplicates are
             // never copied.
             int HighestDupID = 0;
@@ -263,8 +264,6 @@ namespace Peldalio.TF
                 {
                     if (C.DuplicateID == i)
                     {
-                        // Nothing clears the list first, so a second call without a clear adds
-                        // every entry again.
                         _duplicateContactsCache.Add(C); ;
                     }
                 }
@@ -302,8 +301,7 @@ namespace Peldalio.TF
                 // so the enumeration being walked here is not changed.
                 DeleteContact(C.ItemId);
             }
-            // Clearing the list afterwards stops a later FillDuplicates from adding the deleted
-            // entries again.
+            // The list is emptied afterwards, since its entries have been deleted.
             DuplicatesCache.Clear();
             MotherForm.fMainMenu.ProgressBar_hide();
             return intCounter;
@@ -370,9 +368,9 @@ namespace Peldalio.TF
                                                     {
                                                         if (C.Body == C2.Body)
                                                         {
-                                                            // Pictures are compared by reference. With
+                                                            // Pictures are compared pixel by pixel. With
                                                             // CachePictures off both are null and always match.
-                                                            if (C.Picture == C2.Picture)
+                                                            if (isDuplicate_picture(C.Picture, C2.Picture))
                                                             {
                                                                 if (C.Birthday == C2.Birthday)
                                                                 {
@@ -413,7 +411,9 @@ namespace Peldalio.TF
                                     }
                                     break;
                                 case Peldalio.TF.Settings.Duplicate.checkType.ContactInfo:
-                                    if (isDuplicate_contactinfo(C, C2))
+                                    // Contacts without any phone number or e-mail address have
+                                    // nothing to match on.
+                                    if (isDuplicate_contactinfo(C, C2) && (C.PhoneCar + C.PhoneHome + C.PhoneHome2 + C.PhoneHomeFax + C.PhoneWork + C.PhoneWork2 + C.PhoneWorkFax + C.PhoneMobile + C.PhonePagerNo + C.Email1 + C.Email2 + C.Email3) != "")
                                     {
                                         C2.DuplicateID = intDupID;
                                         C.DuplicateID = intDupID;
@@ -482,6 +482,26 @@ namespace Peldalio.TF
                 }
             }
             return false;
+        }
+        private bool isDuplicate_picture(System.Drawing.Image Orginal, System.Drawing.Image PossibleDuplicate)
+        {
+            if (Orginal == null || PossibleDuplicate == null || Orginal.Size != PossibleDuplicate.Size)
+            {
+                return Orginal == PossibleDuplicate;
+            }
+            System.Drawing.Bitmap orginalPixels = new System.Drawing.Bitmap(Orginal);
+            System.Drawing.Bitmap possibleDuplicatePixels = new System.Drawing.Bitmap(PossibleDuplicate);
+            for (int x = 0; x < orginalPixels.Width; x++)
+            {
+                for (int y = 0; y < orginalPixels.Height; y++)
+                {
+                    if (orginalPixels.GetPixel(x, y) != possibleDuplicatePixels.GetPixel(x, y))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
         private bool isDuplicate_names(Contact Orginal, Contact PossibleDuplicate)
         {

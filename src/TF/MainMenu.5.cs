@@ -53,14 +53,14 @@ namespace Peldalio.TF
                         case "PeldalioSeriesWebsiteMenu":
                             GUI.UpdateStatusLabel(LabelHeading, "Opening...", true);
                             Peldalio.Modules.Core.Version.OpenAddress("http://www.appmaker.example");
-                            GUI.UpdateStatusLabel(LabelHeading, "", false);
+                            GUI.UpdateStatusLabel(LabelHeading, "GarleTo", true);
                             break;
                         case "newVersion":
                             GUI.UpdateStatusLabel(LabelHeading, "Opening...", true);
-                            // The form is created while "Opening..." is shown, and the label is
-                            // cleared before control passes to the change log view.
+                            // The form is created while "Opening..." is shown, and the heading is
+                            // put back before control passes to the change log view.
                             var fmm = new frmMainmenu();
-                            GUI.UpdateStatusLabel(LabelHeading, "", false);
+                            GUI.UpdateStatusLabel(LabelHeading, "GarleTo", true);
                             fmm.VersionDifferenceMenu_showAndFetchChangeLog(this);
                             Hide();
                             break;

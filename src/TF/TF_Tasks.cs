@@ -131,6 +131,7 @@ namespace Peldalio.TF
         /// </summary> 
         public void FillDuplicates()
         {
+            _duplicateTasksCache.Clear();
             int HighestDupID = 0;
             //Work out the highest DupID number
             //Needed for loop later.
@@ -233,8 +234,6 @@ namespace Peldalio.TF
             }
 
             MotherForm.fMainMenu.ProgressBar_updateProgress(TaskCache.Count.ToString() + "/" + TaskCache.Count.ToString(), TaskCache.Count);
-            // FillDuplicates appends without clearing, so the duplicate list has to be empty
-            // before this runs.
             FillDuplicates();
         }
         public void DeleteTask(int ItemID)

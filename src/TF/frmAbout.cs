@@ -198,7 +198,7 @@ namespace Peldalio.TF
 
             Peldalio.Modules.Core.Version.GotoPeldalioSeries();
             
-            GUI.UpdateStatusLabel(lblVersionInfo, "", false); 
+            GUI.UpdateStatusLabel(lblVersionInfo, "Ver. " + Cache.VersionNo + " (" + Cache.VersionDate + ")", true);
         }
 
         private void menuItem2_Click(object sender, EventArgs e)
