@@ -51,16 +51,18 @@ namespace Peldalio.TF
                             TasksMenu_show("");
                             break;
                         case "PeldalioSeriesWebsiteMenu":
+                            string heading = LabelHeading.Text;
                             GUI.UpdateStatusLabel(LabelHeading, "Opening...", true);
                             Peldalio.Modules.Core.Version.OpenAddress("http://www.appmaker.example");
-                            GUI.UpdateStatusLabel(LabelHeading, "GarleTo", true);
+                            GUI.UpdateStatusLabel(LabelHeading, heading, true);
                             break;
                         case "newVersion":
+                            heading = LabelHeading.Text;
                             GUI.UpdateStatusLabel(LabelHeading, "Opening...", true);
                             // The form is created while "Opening..." is shown, and the heading is
                             // put back before control passes to the change log view.
                             var fmm = new frmMainmenu();
-                            GUI.UpdateStatusLabel(LabelHeading, "GarleTo", true);
+                            GUI.UpdateStatusLabel(LabelHeading, heading, true);
                             fmm.VersionDifferenceMenu_showAndFetchChangeLog(this);
                             Hide();
                             break;

@@ -194,11 +194,12 @@ namespace Peldalio.TF
 
         private void lnkPeldalioSeries_Click(object sender, EventArgs e)
         {
+            string versionInfo = lblVersionInfo.Text;
             GUI.UpdateStatusLabel(lblVersionInfo, "Opening webpage...", true);
 
             Peldalio.Modules.Core.Version.GotoPeldalioSeries();
             
-            GUI.UpdateStatusLabel(lblVersionInfo, "Ver. " + Cache.VersionNo + " (" + Cache.VersionDate + ")", true);
+            GUI.UpdateStatusLabel(lblVersionInfo, versionInfo, true);
         }
 
         private void menuItem2_Click(object sender, EventArgs e)
