@@ -81,15 +81,15 @@ namespace Peldalio.TF
 
             switch (ButtonID)
             {
-                case -20: // Middle soft-key
+                case (int)ButtonSpecialID.NextButton:
                     // The deletion goes by each cached appointment's InstanceToKeep flag, as set
                     // on the preview and per-item screens.
                     _myAppointments.DeleteDuplicates(false);
                     ProgressBar_hide();
                     Messagebox_show("AppDuplicatesHasBeenDeleted", "Fixed! :)", "All the duplicates have been deleted!", "", "");
                     return;
-                case -10: // Left soft-key
-                case -5:  // Backbutton
+                case (int)ButtonSpecialID.PrevButton:
+                case (int)ButtonSpecialID.WindowsOkay:
                     AppDuplicatesMenu_show("AppDuplicatesPreviewMenu");
                     return;
                 default:
@@ -130,10 +130,10 @@ namespace Peldalio.TF
 
             switch (ButtonID)
             {
-                case -20: // Middle soft-key
+                case (int)ButtonSpecialID.NextButton:
                     return;
-                case -10: // Left soft-key
-                case -5:  // Backbutton
+                case (int)ButtonSpecialID.PrevButton:
+                case (int)ButtonSpecialID.WindowsOkay:
                     AppDuplicatesPreviewMenu_show(_selectedAppointment.ItemID.ToString());
                     return;
                 default:
@@ -198,11 +198,11 @@ namespace Peldalio.TF
 
             switch (ButtonID)
             {
-                case -20: // Middle soft-key
+                case (int)ButtonSpecialID.NextButton:
                     MainMenu_show("AppointmentsMenu");
                     return;
-                case -10: // Left soft-key
-                case -5:  // Backbutton
+                case (int)ButtonSpecialID.PrevButton:
+                case (int)ButtonSpecialID.WindowsOkay:
                     AppointmentsMenu_show("AppRemove");
                     return;
                 default:
@@ -290,7 +290,7 @@ namespace Peldalio.TF
 
             switch (ButtonID)
             {
-                case -20: // Middle soft-key
+                case (int)ButtonSpecialID.NextButton:
                     // _itemIDs is shared, so it is cleared first and holds only this screen's
                     // selection when the confirm dialog answers. With 0 rows checked the dialog
                     // still opens and asks to delete 0 appointments.
@@ -303,9 +303,9 @@ namespace Peldalio.TF
                     MessageboxYesNo_show("appDeleteConfirmation", "DELETE " + _itemIDs.Count.ToString() + " APPOINTMENTS?", "Please confirm to delete the appointments with \"YES\", or abort with \"NO\".");
 
                     return;
-                case -10: // Left soft-key
+                case (int)ButtonSpecialID.PrevButton:
                 // Back returns to the search form for a new keyword and hides this menu.
-                case -5:  // Backbutton
+                case (int)ButtonSpecialID.WindowsOkay:
                     MotherForm.fSearch.ShowFresh();
                     this.Hide();
 
@@ -387,7 +387,7 @@ namespace Peldalio.TF
 
             switch (ButtonID)
             {
-                case -20: // Middle soft-key
+                case (int)ButtonSpecialID.NextButton:
                     _itemIDs.Clear();
                     // Only checked checkbox rows count here. The CheckAll/UncheckAll rows and the
                     // text rows have no checkbox, so they never reach Convert.ToInt32.
@@ -397,10 +397,10 @@ namespace Peldalio.TF
                     MessageboxYesNo_show("appDeleteConfirmation", "DELETE " + _itemIDs.Count.ToString() + " APPOINTMENTS?", "Please confirm to delete the appointments with \"YES\", or abort with \"NO\".");
 
                     return;
-                case -10: // Left soft-key
+                case (int)ButtonSpecialID.PrevButton:
                 // Back goes to the end-date input step rather than the search form, because this
                 // list came from the date-range flow.
-                case -5:  // Backbutton
+                case (int)ButtonSpecialID.WindowsOkay:
                     MotherForm.frmNumericInput_cache();
                     MotherForm.fNumericInput.AppointSearchEnddateMenu_show();
                     this.Hide();

@@ -403,9 +403,9 @@ namespace Peldalio.TF
         public void PreferencesMenu_exactMatches_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("When searching for duplicates, 100% absolute and complete matches are removed automatically (recommended setting is \"Auto-remove\").", 0));
+            b.Add(new ButtonInfo("When searching for duplicates, 100% absolute and complete matches are removed automatically (recommended setting is \"Auto-remove\").", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("When in \"Preview\"-mode, the preview will also show contacts/appointments that are identical.", 0));
+            b.Add(new ButtonInfo("When in \"Preview\"-mode, the preview will also show contacts/appointments that are identical.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
 
             // Exactly one of the two options is drawn checked, matching the current setting.
@@ -448,9 +448,9 @@ namespace Peldalio.TF
         public void PreferencesMenu_ccSeperator_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("In some countries you can not have a space between the countrycode and the phonenumber.", 0));
+            b.Add(new ButtonInfo("In some countries you can not have a space between the countrycode and the phonenumber.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("So even if it might look nicer with a space between cc and number, it will not work from all countries (default is therefore \"Off\").", 0));
+            b.Add(new ButtonInfo("So even if it might look nicer with a space between cc and number, it will not work from all countries (default is therefore \"Off\").", FontFormatType.Normal));
             b.Add(new ButtonInfo());
 
             // The check mark follows Contact.SeperatorBetweenCountrycodeAndNumber at the time the
@@ -491,10 +491,10 @@ namespace Peldalio.TF
         public void PreferencesMenu_ccWashing_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("In some countries only digits are allowed in a phonenumber.", 0));
-            b.Add(new ButtonInfo("When \"On\", countrycodeformat-fix will remove all specialcharacters (spaces, \"+\", so on) from phonenumbers (countrycode is not affected, neither countrycodeseperator).", 0));
+            b.Add(new ButtonInfo("In some countries only digits are allowed in a phonenumber.", FontFormatType.Normal));
+            b.Add(new ButtonInfo("When \"On\", countrycodeformat-fix will remove all specialcharacters (spaces, \"+\", so on) from phonenumbers (countrycode is not affected, neither countrycodeseperator).", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("When you set this \"On\", countrycodeformat is set to \"00xxx\" and countrycodeseperator is turned off (you CAN oversteer this afterwards, but then the numbers will not be only digits, will they;).", 0));
+            b.Add(new ButtonInfo("When you set this \"On\", countrycodeformat is set to \"00xxx\" and countrycodeseperator is turned off (you CAN oversteer this afterwards, but then the numbers will not be only digits, will they;).", FontFormatType.Normal));
 
             // The check mark follows Phonenumber.WashPhonenumbers at the time the menu is drawn.
             if (Phonenumber.WashPhonenumbers)
@@ -538,9 +538,9 @@ namespace Peldalio.TF
         public void PreferencesMenu_scrollbars_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("Wether scrollbars shall be shown when lists are larger than the height of the screen.", 0));
+            b.Add(new ButtonInfo("Wether scrollbars shall be shown when lists are larger than the height of the screen.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("Default is \"Never\", not because that is best...just because Peldalio thinks WinMo scrollbars are ugly! :)", 0));
+            b.Add(new ButtonInfo("Default is \"Never\", not because that is best...just because Peldalio thinks WinMo scrollbars are ugly! :)", FontFormatType.Normal));
             b.Add(new ButtonInfo());
             // The check mark follows Cache.ShowScrollbars; the same flag is passed to the main
             // menu form on save.
@@ -580,9 +580,9 @@ namespace Peldalio.TF
         public void PreferencesMenu_softwarekeyboard_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("Wether the software keyboard shall be shown automatically when focus is on textboxes (default is \"Auto\").", 0));
+            b.Add(new ButtonInfo("Wether the software keyboard shall be shown automatically when focus is on textboxes (default is \"Auto\").", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("For example if your phone has a frontfacing hardware keyboard, you probably want this set to \"Manual\".", 0));
+            b.Add(new ButtonInfo("For example if your phone has a frontfacing hardware keyboard, you probably want this set to \"Manual\".", FontFormatType.Normal));
             b.Add(new ButtonInfo());
             // The check mark follows Cache.AutoHandleSIP at the time the menu is drawn.
             if (Cache.AutoHandleSIP)
@@ -620,10 +620,10 @@ namespace Peldalio.TF
         public void PreferencesMenu_dontCachePictures_show(string SelectedButton)
         {
             var b = new Buttons();
-            b.Add(new ButtonInfo("If you get \"out of memmory\" errors, you can try to turn off caching of contact pictures.", 0));
+            b.Add(new ButtonInfo("If you get \"out of memmory\" errors, you can try to turn off caching of contact pictures.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
-            b.Add(new ButtonInfo("With this \"Off\", and you have contacts that are identical with exception of different picture, GarleTo will think they are exact matches.", 0));
-            b.Add(new ButtonInfo("So you might be carefull with the AutoDeleteExactMatches if you turn off picture caching.", 0));
+            b.Add(new ButtonInfo("With this \"Off\", and you have contacts that are identical with exception of different picture, GarleTo will think they are exact matches.", FontFormatType.Normal));
+            b.Add(new ButtonInfo("So you might be carefull with the AutoDeleteExactMatches if you turn off picture caching.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
 
             // The check mark follows Contacts.CachePictures at the time the menu is drawn.
@@ -664,7 +664,7 @@ namespace Peldalio.TF
             var b = new Buttons();
             b.Add(new ButtonInfo(@"NOTE! Future versions of GarleTo will be launched on MS Marketplace only...unless bugs are discovered in this version!",
                 FontFormatType.RedItalics));
-            b.Add(new ButtonInfo(@"GarleTo can autocheck for new version, which requires minimal datatrafic (approx 50 bytes of data).", 0));
+            b.Add(new ButtonInfo(@"GarleTo can autocheck for new version, which requires minimal datatrafic (approx 50 bytes of data).", FontFormatType.Normal));
             string noteDaily = "Max one check pr day, when program is running or at startup";
             string noteManualy = "You must yourself check manually (from \"About\" screen)";
             string selectedButton = "";

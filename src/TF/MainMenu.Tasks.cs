@@ -12,9 +12,9 @@ namespace Peldalio.TF
 		{
 			switch (ButtonID)
 			{
-				case -20:
-				case -10:
-				case -5:
+				case (int)ButtonSpecialID.NextButton:
+				case (int)ButtonSpecialID.PrevButton:
+				case (int)ButtonSpecialID.WindowsOkay:
 					MainMenu_show("TasksMenu");
 					break;
 
@@ -57,12 +57,12 @@ namespace Peldalio.TF
 		{
 			switch (ButtonID)
 			{
-				case -20:
+				case (int)ButtonSpecialID.NextButton:
 					MainMenu_show("TasksMenu");
 					break;
 
-				case -10:
-				case -5:
+				case (int)ButtonSpecialID.PrevButton:
+				case (int)ButtonSpecialID.WindowsOkay:
 					TasksMenu_show("tsk_DuplicatesMenu");
 					break;
 
@@ -160,7 +160,7 @@ namespace Peldalio.TF
 		{
 			switch (ButtonID)
 			{
-				case -20:
+				case (int)ButtonSpecialID.NextButton:
 					ProgressBar_justText("Deleting");
 					// Deletes every marked duplicate whose InstanceToKeep is not set, using the
 					// choices made in the preview screen.
@@ -170,8 +170,8 @@ namespace Peldalio.TF
 					Messagebox_show("tskDuplicatesHasBeenDeleted", "Fixed! :)", "All the duplicates have been deleted!", "", "");
 					return;
 
-				case -10:
-				case -5:
+				case (int)ButtonSpecialID.PrevButton:
+				case (int)ButtonSpecialID.WindowsOkay:
 					tsk_DuplicatesMenu_show("");
 					break;
 
@@ -197,11 +197,11 @@ namespace Peldalio.TF
 		{
 			switch (ButtonID)
 			{
-				case -20:
+				case (int)ButtonSpecialID.NextButton:
 					break;
 
-				case -10:
-				case -5:
+				case (int)ButtonSpecialID.PrevButton:
+				case (int)ButtonSpecialID.WindowsOkay:
 					tsk_DuplicatesPreviewMenu_show(_selectedTask.ItemID.ToString());
 					break;
 
@@ -299,7 +299,7 @@ namespace Peldalio.TF
 		{
 			switch (ButtonID)
 			{
-				case -20:
+				case (int)ButtonSpecialID.NextButton:
 					// The IDs are gathered before the confirmation box so the YES answer can act
 					// on them; each checked button ID must parse as an integer ItemID.
 					_itemIDs.Clear();
@@ -312,8 +312,8 @@ namespace Peldalio.TF
 					MessageboxYesNo_show("tskDeleteConfirmation", "DELETE " + _buttons.GetCheckedCheckbuttons().Count + " TASKS?", "Please confirm to delete the tasks with \"YES\", or abort with \"NO\".");
 					break;
 
-				case -10:
-				case -5:
+				case (int)ButtonSpecialID.PrevButton:
+				case (int)ButtonSpecialID.WindowsOkay:
 					MotherForm.fSearch.ShowFresh();
 					this.Hide();
 					break;
