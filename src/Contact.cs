@@ -269,7 +269,7 @@ namespace Peldalio
                     // "0049" gives "49" but "00100" gives "1".
                     ClearCountryCode = ClearCountryCode.Replace("00", "");
                     //Then add plus
-                    ClearCountryCode = ClearCountryCode = "+" + ClearCountryCode;
+                    ClearCountryCode = "+" + ClearCountryCode;
                     //If something has changed, then store data in phonenumber property
                     if (ClearCountryCode != Countrycode)
                     {

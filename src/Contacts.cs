@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.WindowsMobile.PocketOutlook;
-using Peldalio;
 
 namespace Peldalio
 {
@@ -49,8 +48,7 @@ namespace Peldalio
                     return c;
                 }
             }
-            Contact NewCont = new Contact();
-            return NewCont;
+            return new Contact();
         }
         public void FillFromOutlook()
         {

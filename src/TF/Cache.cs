@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using System.Reflection;
 using Peldalio.Modules.Help;
 using Peldalio.Modules.Version;
-using Peldalio.TF;
 using Peldalio.TF.Settings;
 
 namespace Peldalio.TF
@@ -208,7 +207,7 @@ namespace Peldalio.TF
                         new XElement("Wsh", Phonenumber.WashPhonenumbers.ToString()),
                         new XElement("ShowScrlBrs", ShowScrollbars.ToString()),
                         new XElement("PcCchng", Contacts.CachePictures.ToString()),
-                        new XElement("DefCntry", DefaultCountry.Name.ToString()),
+                        new XElement("DefCntry", DefaultCountry.Name),
                         new XElement("DefCcType", Countrycodefixtype.ToString()),
                         new XElement("ConDupType", Settings.Duplicate.TypeOfCheck.ToString())))
 

@@ -48,9 +48,7 @@ namespace Peldalio.TF
         {
             get
             {
-                int Counter = 0;
-                Counter = _contactCache.Count;
-                return Counter;
+                return _contactCache.Count;
             }
         }
 
@@ -58,9 +56,7 @@ namespace Peldalio.TF
         {
             get
             {
-                int Counter = 0;
-                Counter = _contactCache.Where(c => c.isDirty == true).Count();
-                return Counter;
+                return _contactCache.Where(c => c.isDirty == true).Count();
             }
         }
         public List<Contact> Dirty
@@ -72,7 +68,7 @@ namespace Peldalio.TF
                 {
                     DirtyContacts.Add(c);
                 }
-                return DirtyContacts; ;
+                return DirtyContacts;
             }
         }
 
@@ -264,7 +260,7 @@ namespace Peldalio.TF
                 {
                     if (C.DuplicateID == i)
                     {
-                        _duplicateContactsCache.Add(C); ;
+                        _duplicateContactsCache.Add(C);
                     }
                 }
             }

@@ -109,11 +109,10 @@ namespace Peldalio.TF
                     break;
                 default:
                     //get buttoninfo
-                    Buttons MyButtons = _buttons;
                     // ButtonID here is an index into the currently shown buttons, not an ID
                     // string, so it has to be resolved back to a ButtonInfo before b.ID can be
                     // matched.
-                    ButtonInfo b = MyButtons.Find_byIndex(ButtonID);
+                    ButtonInfo b = _buttons.Find_byIndex(ButtonID);
                     switch (b.ID)
                     {
                         case "Keep":
@@ -289,7 +288,6 @@ namespace Peldalio.TF
         {
             //---- init vars ----
             Buttons b = new Buttons();
-            string exampleFormat = Cache.DefaultCountry.FormatedDialCode(Cache.Countrycodefixtype);
             //---- add buttons ----
             b.Add(new ButtonInfo("When dialing international numbers, your phonenumbers must have countrycode-prefix.", FontFormatType.Normal));
             b.Add(new ButtonInfo());
@@ -338,7 +336,6 @@ namespace Peldalio.TF
         {
             //---- init vars ----
             Buttons b = new Buttons();
-            string exampleFormat = Cache.DefaultCountry.FormatedDialCode(Cache.Countrycodefixtype);
             string seperator;
             if (Contact.SeperatorBetweenCountrycodeAndNumber)
                 seperator = " ";

@@ -71,8 +71,6 @@ namespace Peldalio.TF
             private Page Help_addPreferencesPage()
             {
                 Page thisPage = new Page("Preferences");
-                
-                thisPage = new Page("Preferences");
 
                 thisPage.Items.Add(new Item("Allows you to configure PeldalioFix to your own liking.",Item.ItemType.Text));
                 thisPage.Items.Add(new Item());

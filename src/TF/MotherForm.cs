@@ -1,4 +1,3 @@
-using Peldalio.TF;
 using System.Windows.Forms;
 
 namespace Peldalio.TF

@@ -1,6 +1,5 @@
 using System;
 using Peldalio.Modules.Core;
-using Peldalio.TF;
 using Convert = Peldalio.Modules.Core.Convert;
 
 namespace Peldalio.TF

@@ -152,7 +152,7 @@ namespace Peldalio.TF
                 {
                     if (T.DuplicateID == i)
                     {
-                        _duplicateTasksCache.Add(T); ;
+                        _duplicateTasksCache.Add(T);
                     }
                 }
             }
