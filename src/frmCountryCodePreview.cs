@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Peldalio;
 
 namespace Peldalio
 {
@@ -26,9 +25,9 @@ namespace Peldalio
 
         private void menuItem1_Click(object sender, EventArgs e)
         {
-            frmCountryCodeStart R = new frmCountryCodeStart();
-            R.Show();
-            R.Activate();
+            frmCountryCodeStart formPointer = new frmCountryCodeStart();
+            formPointer.Show();
+            formPointer.Activate();
             this.Dispose();
         }
 
@@ -90,9 +89,9 @@ namespace Peldalio
                     // an empty list.
                     MessageBox.Show("All numbers had countrycode already set!"); 
                     {
-                        frmMain R = new frmMain();
-                        R.Show();
-                        R.Activate();
+                        frmMain formPointer = new frmMain();
+                        formPointer.Show();
+                        formPointer.Activate();
                         this.Close(); 
                         this.Dispose();
                     }
@@ -114,7 +113,7 @@ namespace Peldalio
             {
                 countTouchedPhoneno++;
                 Resco.Controls.AdvancedList.Row li = new Resco.Controls.AdvancedList.Row(2);
-                string[] SubItemStrings = { (PhoneNumber), FixedPhoneNumber };
+                string[] SubItemStrings = { PhoneNumber, FixedPhoneNumber };
                 li.StringData = SubItemStrings;
                 li.TemplateIndex = 0;
                 li.SelectedTemplateIndex = 1;
@@ -140,9 +139,9 @@ namespace Peldalio
             Peldalio.Core.GUI.UpdateStatusLabel(this.lblStatus, "", false);
             MessageBox.Show("Countrycodes has been fixed! :-)");
             {
-                frmMain R = new frmMain();
-                R.Show();
-                R.Activate();
+                frmMain formPointer = new frmMain();
+                formPointer.Show();
+                formPointer.Activate();
                 this.Close();
                 this.Dispose();
             }

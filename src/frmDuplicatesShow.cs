@@ -168,7 +168,7 @@ void InitializeListView()
                 counter++;
                 Core.GUI.UpdateStatusLabel(lblStatus, counter.ToString() + "/" + myContacts.ContactCache.Count.ToString());
 
-                // Increace nummerOfTimesChecked by one.
+                // Increase runNumber by one.
 
                 runNumber += 1;
 
@@ -359,7 +359,7 @@ void InitializeListView()
         /// already shown before the slow scan starts. The timer is switched off before searching,
         /// and StartUpFinished stops any later tick from running the search again.
         /// </summary>
-        private void tmrStartup_Tick_1(object sender, EventArgs e)
+        private void tmrStartup_Tick(object sender, EventArgs e)
         {
             if (StartUpFinished == false)
             {
@@ -392,7 +392,7 @@ void InitializeListView()
         {
             // ActiveRowIndex is used directly as an index into DuplicatesCache. This depends on
             // rows and cache entries having the same order.
-            Contact.ShowContact(Convert.ToInt32(myContacts.DuplicatesCache[avlMain.ActiveRowIndex].ItemId));
+            Contact.ShowContact(myContacts.DuplicatesCache[avlMain.ActiveRowIndex].ItemId);
         }
 
 

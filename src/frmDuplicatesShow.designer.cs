@@ -109,7 +109,7 @@ namespace Peldalio
             // tmrStartup
             // 
             this.tmrStartup.Enabled = true;
-            this.tmrStartup.Tick += new System.EventHandler(this.tmrStartup_Tick_1);
+            this.tmrStartup.Tick += new System.EventHandler(this.tmrStartup_Tick);
             // 
             // avlMain
             // 

@@ -95,14 +95,14 @@ namespace Peldalio
                     counter++;
                     Peldalio.Core.GUI.UpdateStatusLabel(this.lblStatus, "Applying (" + counter.ToString() + "/" + this.myContacts.Count.ToString() + ")");
                     c.UpdateInOutLook();             
-            };
+            }
             this.menuItem1.Enabled = true;
             Peldalio.Core.GUI.UpdateStatusLabel(this.lblStatus, "", false);
             MessageBox.Show("FileAs has been fixed! :-)");
             {
-                frmMain R = new frmMain();
-                R.Show();
-                R.Activate();
+                frmMain formPointer = new frmMain();
+                formPointer.Show();
+                formPointer.Activate();
                 this.Close();
                 this.Dispose();
             }
@@ -110,9 +110,9 @@ namespace Peldalio
 
         private void menuItem1_Click(object sender, EventArgs e)
         {
-            frmFileAs R = new frmFileAs();
-            R.Show();
-            R.Activate();
+            frmFileAs formPointer = new frmFileAs();
+            formPointer.Show();
+            formPointer.Activate();
             this.Dispose();
         }
 

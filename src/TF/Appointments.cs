@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.WindowsMobile.PocketOutlook;
 using Peldalio.Modules.Skin;
-using Peldalio.TF;
 using System.Xml.Linq;
 using System.Linq;
 
@@ -61,14 +60,14 @@ namespace Peldalio.TF
 
     public class Appointments
     {
-        private List<Appointment> _appointmemtCache = new List<Appointment>();
+        private List<Appointment> _appointmentCache = new List<Appointment>();
         private List<Appointment> _duplicateAppointmentsCache = new List<Appointment>();
 
 
         public List<Appointment> AppointmentCache
         {
-            get { return _appointmemtCache; }
-            set { _appointmemtCache = value; }
+            get { return _appointmentCache; }
+            set { _appointmentCache = value; }
         }
 
         public List<Appointment> DuplicatesCache

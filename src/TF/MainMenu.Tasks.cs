@@ -119,10 +119,9 @@ namespace Peldalio.TF
 			buttons.Add(new ButtonInfo());
 
 			int CurDuplicateID = -1;
-			int counter = 0;
 			string note;
 			string Completed = "-";
-			int x = 0;
+			int groupNumber = 0;
 			// Rows in DuplicatesCache are expected in DuplicateID order: a new bold "Possible
 			// duplicate" header starts whenever the ID changes, so scattered IDs would give
 			// repeated headers for one group.
@@ -131,8 +130,8 @@ namespace Peldalio.TF
 				if (_task.DuplicateID != CurDuplicateID)
 				{
 					CurDuplicateID = _task.DuplicateID;
-					x = x + 1;
-					buttons.Add(new ButtonInfo("Possible duplicate " + x.ToString() + ":", FontFormatType.Bold));
+					groupNumber = groupNumber + 1;
+					buttons.Add(new ButtonInfo("Possible duplicate " + groupNumber.ToString() + ":", FontFormatType.Bold));
 				}
 
 				note = _task.Body;
@@ -150,7 +149,6 @@ namespace Peldalio.TF
 				// radio group, so only one instance per duplicate group can be selected;
 				// InstanceToKeep sets the initial selection.
 				buttons.Add(new ButtonInfo(_task.ItemID.ToString(), _task.Subject, Completed, note, "", SelectorType.Radio, _task.InstanceToKeep, CurDuplicateID));
-				counter = counter + 1;
 			}
 
 			this.Show_withPreselect("tsk_DuplicatesPreviewMenu", "Task Duplicates", buttons, "Back", "APPLY FIX", SelectedButton);
