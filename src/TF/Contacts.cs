@@ -485,15 +485,17 @@ namespace Peldalio.TF
             {
                 return Orginal == PossibleDuplicate;
             }
-            System.Drawing.Bitmap orginalPixels = new System.Drawing.Bitmap(Orginal);
-            System.Drawing.Bitmap possibleDuplicatePixels = new System.Drawing.Bitmap(PossibleDuplicate);
-            for (int x = 0; x < orginalPixels.Width; x++)
+            using (System.Drawing.Bitmap orginalPixels = new System.Drawing.Bitmap(Orginal))
+            using (System.Drawing.Bitmap possibleDuplicatePixels = new System.Drawing.Bitmap(PossibleDuplicate))
             {
-                for (int y = 0; y < orginalPixels.Height; y++)
+                for (int x = 0; x < orginalPixels.Width; x++)
                 {
-                    if (orginalPixels.GetPixel(x, y) != possibleDuplicatePixels.GetPixel(x, y))
+                    for (int y = 0; y < orginalPixels.Height; y++)
                     {
-                        return false;
+                        if (orginalPixels.GetPixel(x, y) != possibleDuplicatePixels.GetPixel(x, y))
+                        {
+                            return false;
+                        }
                     }
                 }
             }
